@@ -72,44 +72,6 @@ namespace Vector.PopupList.Data
     }
 
     /// <summary>
-    /// Indicates if wanted system variable is writable and / or readable
-    /// </summary>
-    [Flags]
-    public enum SysVarAccessTypes
-    {
-        None = 0x00,
-        Read = 0x01,
-        Write = 0x02
-    }
-
-    /// <summary>
-    /// Indicates if wanted system variable can be used in an Analyzer (Local in Analyzer)
-    /// </summary>
-    [Flags]
-    public enum SysVarAnlyzLocalModes
-    {
-        None = 0x00,
-        MayBeMadeAnlyzLocal = 0x01,
-        IsAnlyzLocal = 0x02,
-        NeverAnlyzLocal = 0x04
-    }
-
-    [Flags]
-    public enum SysVarDataTypes
-    {
-        None = 0x00,
-        Double = 0x01,
-        Long = 0x02,
-        String = 0x04,
-        DoubleArray = 0x08,
-        LongArray = 0x10,
-        LongLong = 0x20,
-        Data = 0x40,
-        Struct = 0x80,
-        GenericArray = 0x100
-    }
-
-    /// <summary>
     /// Bit field of types of symbols which may be available in value tables "Instance" combo box
     /// </summary>
     [Flags]
@@ -119,16 +81,6 @@ namespace Vector.PopupList.Data
         Signal = 0x01,
         EnvVar = 0x02,
         SysVar = 0x04
-    }
-
-    [Flags]
-    public enum WaveformCurveTypes
-    {
-        None = 0x00,
-        ContinuousAnalog = 0x01,
-        DiscreteInteger = 0x02,
-        Boolean = 0x04,
-        States = 0x08
     }
 
     /// <summary>

@@ -41,9 +41,9 @@ namespace Vector.PopupList.Data
             get
             {
                 if (CommunicationCycle == CommunicationCycle.Static)
-                    return (int)SymbolListImageIndex.FlexRayStaticCluster;
+                    return (int)SymbolListImageIndex.StaticFrameFlexRay;
                 if (CommunicationCycle == CommunicationCycle.Dynamic)
-                    return (int)SymbolListImageIndex.FlexRayDynamicCluster;
+                    return (int)SymbolListImageIndex.DynamicFrameFlexRay;
                 return base.ImageIndex;
             }
         }

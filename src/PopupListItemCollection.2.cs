@@ -7,7 +7,7 @@ namespace Vector.PopupList.Data
     /// <summary>
     /// Item list belonging to one group; changes are forwarded through the group to the provider.
     /// </summary>
-    public class PopupListItemCollection : PopupListItemCollectionBase, IEnumerable<PopupListItem>
+    public partial class PopupListItemCollection : PopupListItemCollectionBase, IEnumerable<PopupListItem>
     {
         private PopupListGroup mOwner;
 

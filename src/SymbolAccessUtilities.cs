@@ -58,38 +58,38 @@ namespace Vector.PopupList.Data
         /// The result starts at zero and gains one flag for each selection flag set. An empty
         /// selection gives zero. Unlike TranslateBusType, LIN is carried over here.
         /// </summary>
-        public static VBusType TranslateBusTypes(Vector.SymbolSelection.BusTypes busTypes)
+        public static VBusType TranslateBusTypes(BusTypes busTypes)
         {
             VBusType vBusTypes = 0;
 
             // Each test needs the whole flag to be present, so the checks still hold if a
             // selection flag spans several bits.
-            if ((busTypes & Vector.SymbolSelection.BusTypes.CAN) == Vector.SymbolSelection.BusTypes.CAN)
+            if ((busTypes & BusTypes.CAN) == BusTypes.CAN)
             {
                 vBusTypes |= VBusType.CAN;
             }
 
-            if ((busTypes & Vector.SymbolSelection.BusTypes.LIN) == Vector.SymbolSelection.BusTypes.LIN)
+            if ((busTypes & BusTypes.LIN) == BusTypes.LIN)
             {
                 vBusTypes |= VBusType.LIN;
             }
 
-            if ((busTypes & Vector.SymbolSelection.BusTypes.FlexRay) == Vector.SymbolSelection.BusTypes.FlexRay)
+            if ((busTypes & BusTypes.FlexRay) == BusTypes.FlexRay)
             {
                 vBusTypes |= VBusType.FlexRay;
             }
 
-            if ((busTypes & Vector.SymbolSelection.BusTypes.Ethernet) == Vector.SymbolSelection.BusTypes.Ethernet)
+            if ((busTypes & BusTypes.Ethernet) == BusTypes.Ethernet)
             {
                 vBusTypes |= VBusType.Ethernet;
             }
 
-            if ((busTypes & Vector.SymbolSelection.BusTypes.Afdx) == Vector.SymbolSelection.BusTypes.Afdx)
+            if ((busTypes & BusTypes.Afdx) == BusTypes.Afdx)
             {
                 vBusTypes |= VBusType.Afdx;
             }
             
-            if ((busTypes & Vector.SymbolSelection.BusTypes.A429) == Vector.SymbolSelection.BusTypes.A429)
+            if ((busTypes & BusTypes.A429) == BusTypes.A429)
             {
                 vBusTypes |= VBusType.A429;
             }
@@ -97,7 +97,7 @@ namespace Vector.PopupList.Data
             return vBusTypes;
         }
 
-        public static VSignalDataType TranslateSignalDataTypes(Vector.SymbolSelection.SignalDataTypes dataTypes)
+        public static VSignalDataType TranslateSignalDataTypes(SignalDataTypes dataTypes)
         {
             // The value is reinterpreted bit for bit, so both enums must keep the same bit
             // positions for these flags. Selection bits with no listed counterpart are masked away
@@ -105,14 +105,14 @@ namespace Vector.PopupList.Data
             return (VSignalDataType)((int)dataTypes & (int)(VSignalDataType.ASCII | VSignalDataType.Binary | VSignalDataType.Raw | VSignalDataType.Physical | VSignalDataType.TableText));
         }
 
-        public static VFrameFormats TranslateFrameFormats(Vector.SymbolSelection.FrameFormats frameFormats)
+        public static VFrameFormats TranslateFrameFormats(FrameFormats frameFormats)
         {
             // Only the standard, extended and don't-care frame bits pass through. This relies on
             // both enums sharing the same bit positions.
             return (VFrameFormats)((int)frameFormats & (int)(VFrameFormats.StandardFrame | VFrameFormats.ExtendedFrame | VFrameFormats.DontCare));
         }
 
-        public static VEnvVarDataType TranslateEnvVarDataTypes(Vector.SymbolSelection.EnvVarDataTypes dataTypes)
+        public static VEnvVarDataType TranslateEnvVarDataTypes(EnvVarDataTypes dataTypes)
         {
             // The selection flags for environment variable data types sit four bits above the
             // database flags, so they are shifted down before masking. For example, a selection
@@ -121,14 +121,14 @@ namespace Vector.PopupList.Data
             return (VEnvVarDataType)(((int)dataTypes >> 4) & (int)(VEnvVarDataType.Float | VEnvVarDataType.Int | VEnvVarDataType.Data | VEnvVarDataType.String));
         }
 
-        public static VEnvVarAccessType TranslateEnvVarAccessTypes(Vector.SymbolSelection.EnvVarAccessTypes accessTypes)
+        public static VEnvVarAccessType TranslateEnvVarAccessTypes(EnvVarAccessTypes accessTypes)
         {
             // Only the read and write bits survive. An empty selection gives zero, which is no
             // access type.
             return (VEnvVarAccessType)((int)accessTypes & (int)(VEnvVarAccessType.Read | VEnvVarAccessType.Write));
         }
 
-        public static VSysVarDataType TranslateSysVarDataTypes(Vector.SymbolSelection.SysVarDataTypes dataTypes)
+        public static VSysVarDataType TranslateSysVarDataTypes(SysVarDataTypes dataTypes)
         {
             // Only the listed float and integer width flags are copied over. Any other selection
             // bit is dropped without error.
@@ -143,19 +143,19 @@ namespace Vector.PopupList.Data
                                                             | VSysVarDataType.UInt8));
         }
 
-        public static VSysVarAnlyzLocalMode TranslateSysVarAnlyzLocalModes(Vector.SymbolSelection.SysVarAnlyzLocalModes anlyzLocalModes)
+        public static VSysVarAnlyzLocalMode TranslateSysVarAnlyzLocalModes(SysVarAnlyzLocalModes anlyzLocalModes)
         {
             // Only the monitored, enabled and disabled bits are kept. The value is not checked for
             // a sensible combination.
             return (VSysVarAnlyzLocalMode)((int)anlyzLocalModes & (int)(VSysVarAnlyzLocalMode.Monitored | VSysVarAnlyzLocalMode.Enabled | VSysVarAnlyzLocalMode.Disabled));
         }
 
-        public static VSysVarAccessType TranslateSysVarAccessTypes(Vector.SymbolSelection.SysVarAccessTypes accessTypes)
+        public static VSysVarAccessType TranslateSysVarAccessTypes(SysVarAccessTypes accessTypes)
         {
             return (VSysVarAccessType)((int)accessTypes & (int)(VSysVarAccessType.Read | VSysVarAccessType.Write));
         }
 
-        public static VParameterDataType TranslateParameterDataTypes(Vector.SymbolSelection.ParameterDataTypes dataTypes)
+        public static VParameterDataType TranslateParameterDataTypes(ParameterDataTypes dataTypes)
         {
             return (VParameterDataType)((int)dataTypes & (int)(VParameterDataType.Integer
                                                                | VParameterDataType.Float
@@ -164,7 +164,7 @@ namespace Vector.PopupList.Data
                                                                | VParameterDataType.FloatArray
                                                                | VParameterDataType.DataArray));
         }
-        public static VParameterItemType TranslateParameterItemTypes(Vector.SymbolSelection.ParameterItemTypes itemTypes)
+        public static VParameterItemType TranslateParameterItemTypes(ParameterItemTypes itemTypes)
         {
             // Value, array, string, group and function bits are kept, and all other bits are
             // cleared.
@@ -175,7 +175,7 @@ namespace Vector.PopupList.Data
                                                                | VParameterItemType.Function));
         }
 
-        public static Vector.SymbolAccess.VCtrlVarDataType TranslateCtrlVarDataTypes(Vector.SymbolSelection.CtrlVarDataTypes dataTypes)
+        public static Vector.SymbolAccess.VCtrlVarDataType TranslateCtrlVarDataTypes(CtrlVarDataTypes dataTypes)
         {
             // Float, integer, constant and bool bits pass through, and every other bit is cleared.
             return (Vector.SymbolAccess.VCtrlVarDataType)((int)dataTypes & (int)(Vector.SymbolAccess.VCtrlVarDataType.Float
@@ -184,7 +184,7 @@ namespace Vector.PopupList.Data
                                                                                 | Vector.SymbolAccess.VCtrlVarDataType.Bool));
         }
 
-        public static Vector.SymbolAccess.VWaveformCurveType TranslateWaveformCurveTypes(Vector.SymbolSelection.WaveformCurveTypes curveTypes)
+        public static Vector.SymbolAccess.VWaveformCurveType TranslateWaveformCurveTypes(WaveformCurveTypes curveTypes)
         {
             return (Vector.SymbolAccess.VWaveformCurveType)((int)curveTypes & (int)(Vector.SymbolAccess.VWaveformCurveType.Dependent
                                                                                     | Vector.SymbolAccess.VWaveformCurveType.Independent
@@ -192,7 +192,7 @@ namespace Vector.PopupList.Data
                                                                                     | Vector.SymbolAccess.VWaveformCurveType.VariableInput));
         }
 
-        public static Vector.SymbolAccess.VCANdelaPrimitiveType TranslateDiagnosticsPrimitiveTypes(Vector.SymbolSelection.DiagnosticsPrimitiveTypes primitiveTypes)
+        public static Vector.SymbolAccess.VCANdelaPrimitiveType TranslateDiagnosticsPrimitiveTypes(DiagnosticsPrimitiveTypes primitiveTypes)
         {
             // Only the service, unit and variable primitive bits are copied.
             return (Vector.SymbolAccess.VCANdelaPrimitiveType)((int)primitiveTypes & (int)(Vector.SymbolAccess.VCANdelaPrimitiveType.Service
@@ -200,7 +200,7 @@ namespace Vector.PopupList.Data
                                                                                            | Vector.SymbolAccess.VCANdelaPrimitiveType.Variable));
         }
 
-        public static Vector.SymbolAccess.VCANdelaParameterDataType TranslateDiagnosticsParameterDataTypes(Vector.SymbolSelection.DiagnosticsParameterDataTypes dataTypes)
+        public static Vector.SymbolAccess.VCANdelaParameterDataType TranslateDiagnosticsParameterDataTypes(DiagnosticsParameterDataTypes dataTypes)
         {
             return (Vector.SymbolAccess.VCANdelaParameterDataType)((int)dataTypes & (int)(Vector.SymbolAccess.VCANdelaParameterDataType.Boolean
                                                                                          | Vector.SymbolAccess.VCANdelaParameterDataType.SignedDecimal
@@ -212,7 +212,7 @@ namespace Vector.PopupList.Data
                                                                                          | Vector.SymbolAccess.VCANdelaParameterDataType.HugeData));
         }
 
-        public static Vector.SymbolAccess.VVEDataTypes TranslateVEDataTypes(Vector.SymbolSelection.FunctionBusVEDataTypes dataTypes)
+        public static Vector.SymbolAccess.VVEDataTypes TranslateVEDataTypes(FunctionBusVEDataTypes dataTypes)
         {
             // The Unknown flag is part of the mask, so a selection that sets it keeps it in the
             // database filter.
@@ -228,7 +228,7 @@ namespace Vector.PopupList.Data
                                                                              | Vector.SymbolAccess.VVEDataTypes.Variable));
         }
         
-        public static Vector.SymbolAccess.VValueEntityTypes TranslateVETypes(Vector.SymbolSelection.FunctionBusVETypes veTypes)
+        public static Vector.SymbolAccess.VValueEntityTypes TranslateVETypes(FunctionBusVETypes veTypes)
         {
             // Every listed value entity flag is carried over bit for bit. A selection flag not in
             // this list is silently removed.
@@ -253,7 +253,7 @@ namespace Vector.PopupList.Data
                                                                                 | Vector.SymbolAccess.VValueEntityTypes.Blob));
         }
 
-        public static Vector.SymbolAccess.VFEPTypes TranslateFEPTypes(Vector.SymbolSelection.FunctionBusFEPTypes fepTypes)
+        public static Vector.SymbolAccess.VFEPTypes TranslateFEPTypes(FunctionBusFEPTypes fepTypes)
         {
             return (Vector.SymbolAccess.VFEPTypes)((int)fepTypes & (int)(Vector.SymbolAccess.VFEPTypes.Unknown
                                                                          | Vector.SymbolAccess.VFEPTypes.Statement
@@ -262,7 +262,7 @@ namespace Vector.PopupList.Data
                                                                          | Vector.SymbolAccess.VFEPTypes.Bitmask));
         }
 
-        public static Vector.SymbolAccess.VFEPStates TranslateFEPStates(Vector.SymbolSelection.FunctionBusFEPStates fepStates)
+        public static Vector.SymbolAccess.VFEPStates TranslateFEPStates(FunctionBusFEPStates fepStates)
         {
             // Only the Ok, Unknown and NoDataAvailable state bits are kept.
             return (Vector.SymbolAccess.VFEPStates)((int)fepStates & (int)(Vector.SymbolAccess.VFEPStates.Ok
@@ -270,7 +270,7 @@ namespace Vector.PopupList.Data
                                                                            | Vector.SymbolAccess.VFEPStates.NoDataAvailable));
         }
 
-        public static Vector.SymbolAccess.VFEPRoles TranslateFEPRoles(Vector.SymbolSelection.FunctionBusFEPRoles fepRoles)
+        public static Vector.SymbolAccess.VFEPRoles TranslateFEPRoles(FunctionBusFEPRoles fepRoles)
         {
             // The None flag is included in the mask, so it passes through only if its bit is set
             // in the selection.
@@ -280,7 +280,7 @@ namespace Vector.PopupList.Data
                                                                          | Vector.SymbolAccess.VFEPRoles.SourceAndSink));
         }
 
-        public static Vector.SymbolAccess.VCOTypes TranslateCOTypes(Vector.SymbolSelection.FunctionBusCOTypes coTypes)
+        public static Vector.SymbolAccess.VCOTypes TranslateCOTypes(FunctionBusCOTypes coTypes)
         {
             return (Vector.SymbolAccess.VCOTypes)((int)coTypes & (int)(Vector.SymbolAccess.VCOTypes.Unknown
                                                                        | Vector.SymbolAccess.VCOTypes.Statement
@@ -289,14 +289,14 @@ namespace Vector.PopupList.Data
                                                                        | Vector.SymbolAccess.VCOTypes.Bitmask));
         }
         
-        public static VProtocolFilter TranslateProtocolFilter(Vector.SymbolSelection.ProtocolFilter protocolFilter)
+        public static VProtocolFilter TranslateProtocolFilter(ProtocolFilter protocolFilter)
         {
             // Only the OBD and TP_UDS bits are passed on. Any other protocol bit in the selection
             // is dropped.
             return (VProtocolFilter)((int)protocolFilter & (int)(VProtocolFilter.OBD | VProtocolFilter.TP_UDS));
         }
 
-        public static VFormatFilter TranslateFormatFilter(Vector.SymbolSelection.FormatFilter formatFilter)
+        public static VFormatFilter TranslateFormatFilter(FormatFilter formatFilter)
         {
             // Only the physical and raw format bits are kept.
             return (VFormatFilter)((int)formatFilter & (int)(VFormatFilter.Physical | VFormatFilter.Raw));

@@ -711,6 +711,12 @@ namespace Vector.PopupList.Data
             mIsSymbolAccessAdvised = true;
         }
 
+        private void SymbolAccess_DataSourcesChanged(object sender, Vector.SymbolAccess.DataSourcesChangedEventArgs e)
+        {
+            // The access names the kind of source that changed; only that source is read again.
+            Process(new SymbolListProcessEventArgs(SymbolListProcessFlag.SymbolAccessChanged, (DataSourceType)e.DataSourceType));
+        }
+
         private void ProcessFunctionBusLibraryAdvised(object functionBusLibrary)
         {
             if (functionBusLibrary == null)
@@ -926,7 +932,7 @@ namespace Vector.PopupList.Data
                 SymbolListItem dtcParameterListItem = SymbolListItem.Create(this, symbolSelectionItem);
                 if (dtcParameterListItem != null)
                 {
-                    mDiagnosticsDtcItems.Add(dtcParameterListItem);
+                    mDiagnosticsDtcParameterItems.Add(dtcParameterListItem);
 
                     AddAllCANdelaDtcParametersWithSubParameters(symbolAccess, filter, symbolAccess.GetCANdelaDTCParameterSymbols(filter, item));
                 }
@@ -1638,6 +1644,10 @@ namespace Vector.PopupList.Data
             if ((this.SelectableSymbolTypes & SymbolTypes.DiagnosticsEnvData) == SymbolTypes.DiagnosticsEnvData)
             {
                 mGroup.Items.AddRange(mDiagnosticsDtcDataItems.ToArray());
+            }
+            if ((this.SelectableSymbolTypes & SymbolTypes.DiagnosticsDtcParameter) == SymbolTypes.DiagnosticsDtcParameter)
+            {
+                mGroup.Items.AddRange(mDiagnosticsDtcParameterItems.ToArray());
             }
 
             // Filter items are added after all symbols and only for categories that have entries.

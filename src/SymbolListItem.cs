@@ -5,6 +5,8 @@ using Vector.CANalyzer;
 
 namespace Vector.PopupList.Data
 {
+    using BusType = Vector.CANalyzer.BusType;
+
     /// <summary>
     /// Base class for the display elements of the input popup list.
     /// </summary>
@@ -149,17 +151,17 @@ namespace Vector.PopupList.Data
                         // Only the bus type picks the signal icon; any bus not listed, including
                         // CAN or an unknown one, gets the generic signal icon.
                         if (item.BusType == BusType.My_BusTypeLIN)
-                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.LINSignal, item);
+                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalLIN, item);
                         else if (item.BusType == BusType.My_BusTypeMOST)
-                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.MOSTSignal, item);
+                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                         else if (item.BusType == BusType.My_BusTypeFlexRay)
-                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.FlexRaySignal, item);
+                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalFlexRay, item);
                         else if (item.BusType == BusType.My_BusTypeJ1939)
-                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.J1939Signal, item);
+                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                         else if (item.BusType == BusType.My_BusTypeKLine)
-                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.KLineSignal, item);
+                            return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
 						else
-							return new SignalListItem(item.FullName, (int)SymbolListImageIndex.Signal, item);
+							return new SignalListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                     }
                 case SymbolItemType.My_PDUItem:
                     {
@@ -169,35 +171,35 @@ namespace Vector.PopupList.Data
                         // PDUs have no LIN or FlexRay icon here, so those buses fall through to
                         // the generic PDU icon.
                         if (item.BusType == BusType.My_BusTypeMOST)
-                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.MOSTPDU, item);
+                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.PDUCAN, item);
                         else if (item.BusType == BusType.My_BusTypeJ1939)
-                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.J1939PDU, item);
+                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.PDUCAN, item);
                         else if (item.BusType == BusType.My_BusTypeKLine)
-                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.KLinePDU, item);
+                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.PDUCAN, item);
                         else
-                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.PDU, item);
+                            return new PDUListItem(item.FullName, (int)SymbolListImageIndex.PDUCAN, item);
                     }
                 case SymbolItemType.My_MessageItem:
                     {
                         if ((String.IsNullOrEmpty(item.FullName)) || (item.FullName.EndsWith(@"::")))
                             return null;
                         
-                        // MOST messages alone become FrameListItem; LIN, FlexRay, J1939, K-Line
+                        // FlexRay messages alone become FrameListItem; LIN, MOST, J1939, K-Line
                         // and the plain fallback all become FrameOrPDUListItem.
                         if (item.BusType == BusType.My_BusTypeLIN)
-                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.LINMessage, item);
+                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.MessageLIN, item);
                         else if (item.BusType == BusType.My_BusTypeMOST)
-                            return new FrameListItem(item.FullName, (int)SymbolListImageIndex.MOSTMessage, item);
+                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.MessageCAN, item);
                         else if (item.BusType == BusType.My_BusTypeFlexRay)
-                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.FlexRayMessage, item);
+                            return new FrameListItem(item.FullName, (int)SymbolListImageIndex.MessageFlexRay, item);
                         else if (item.BusType == BusType.My_BusTypeJ1939)
-                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.J1939Message, item);
+                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.MessageCAN, item);
                         else if (item.BusType == BusType.My_BusTypeKLine)
-                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.KLineMessage, item);
+                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.MessageCAN, item);
                         else if (provider != null && provider.GetService<ISymbolAccess>().Utilities.IsGMLAN(item))
-                            return new GMLANFrameListItem(item.FullName, (int)SymbolListImageIndex.Message, item);
+                            return new GMLANFrameListItem(item.FullName, (int)SymbolListImageIndex.MessageCAN, item);
                         else
-                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.Message, item);
+                            return new FrameOrPDUListItem(item.FullName, (int)SymbolListImageIndex.MessageCAN, item);
                     }
                 case SymbolItemType.My_NodeItem:
                     {
@@ -205,17 +207,17 @@ namespace Vector.PopupList.Data
                             return null;
 
 						if (item.BusType == BusType.My_BusTypeLIN)
-							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.LINNode, item);
+							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeLIN, item);
                         else if (item.BusType == BusType.My_BusTypeMOST)
-                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.MOSTNode, item);
+                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeCAN, item);
                         else if (item.BusType == BusType.My_BusTypeFlexRay)
-                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.FlexRayNode, item);
+                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeFlexRay, item);
                         else if (item.BusType == BusType.My_BusTypeJ1939)
-                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.J1939Node, item);
+                            return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeCAN, item);
 						else if (item.BusType == BusType.My_BusTypeKLine)
-							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.KLineNode, item);
+							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeCAN, item);
 						else
-							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.Node, item);
+							return new NodeListItem(item.FullName, (int)SymbolListImageIndex.NodeCAN, item);
                     }
                 // Service parameters reuse the signal icons, and unlike signals a name ending with
                 // "::" is still accepted.
@@ -225,15 +227,15 @@ namespace Vector.PopupList.Data
                             return null;
                         
                         if (item.BusType == BusType.My_BusTypeLIN)
-                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.LINSignal, item);
+                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.SignalLIN, item);
                         else if (item.BusType == BusType.My_BusTypeMOST)
-                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.MOSTSignal, item);
+                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                         else if (item.BusType == BusType.My_BusTypeKLine)
-                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.KLineSignal, item);
+                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                         else if (item.BusType == BusType.My_BusTypeJ1939)
-                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.J1939Signal, item);
+                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                         else
-                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.Signal, item);
+                            return new ServiceParameterListItem(item.FullName, (int)SymbolListImageIndex.SignalCAN, item);
                     }
                 case SymbolItemType.My_EnvVarItem:
                     {
@@ -341,12 +343,12 @@ namespace Vector.PopupList.Data
 
                         switch (item.BusType)
                         {
-                            case BusType.My_BusTypeLIN: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.LINBus, item); }
-                            case BusType.My_BusTypeMOST: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.MOSTBus, item); }
-                            case BusType.My_BusTypeFlexRay: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.FlexRayBus, item); }
-                            case BusType.My_BusTypeJ1939: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.J1939Bus, item); }
-                            case BusType.My_BusTypeKLine: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.KLineBus, item); }
-                            default: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.Bus, item); }
+                            case BusType.My_BusTypeLIN: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkLIN, item); }
+                            case BusType.My_BusTypeMOST: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkCAN, item); }
+                            case BusType.My_BusTypeFlexRay: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkFlexRay, item); }
+                            case BusType.My_BusTypeJ1939: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkCAN, item); }
+                            case BusType.My_BusTypeKLine: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkCAN, item); }
+                            default: { return new PhysicalNetworkListItem(item.FullName, (int)SymbolListImageIndex.NetworkCAN, item); }
                         }
                     }
 
@@ -391,10 +393,10 @@ namespace Vector.PopupList.Data
                         // response; any other value shows the request icon.
                         switch (item.ID)
                         {
-                            case 0: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsRequest, item); }
-                            case 1: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsPositiveResponse, item); }
-                            case 2: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsNegativeResponse, item); }
-                            default: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsRequest, item); }
+                            case 0: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsPrimitiveRequest, item); }
+                            case 1: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsPrimitiveResponsePositive, item); }
+                            case 2: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsPrimitiveResponseNegative, item); }
+                            default: { return new DiagnosticsPrimitiveListItem(item.MessageName, (int)SymbolListImageIndex.DiagnosticsPrimitiveRequest, item); }
                         }
                     }
                 case SymbolItemType.My_DiagnosticsParameterItem:
@@ -460,15 +462,15 @@ namespace Vector.PopupList.Data
                         // Without a provider the object type cannot be asked for, so the group
                         // icon is used.
                         if (provider == null)
-                            return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusGroup, item);
+                            return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObject, item);
                         switch (provider.GetService<ISymbolAccess>().Utilities.GetFunctionBusCommunicationObjectType(item))
                         {
-                            case VCOType.eServiceProvision: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusServiceProvision, item); }
-                            case VCOType.eService: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusService, item); }
-                            case VCOType.eServiceInterface: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusServiceInterface, item); }
-                            case VCOType.eData: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusData, item); }
-                            case VCOType.eClientServer: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusClientServer, item); }
-                            default: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusGroup, item); }
+                            case VCOType.eServiceProvision: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObjectService, item); }
+                            case VCOType.eService: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObjectService, item); }
+                            case VCOType.eServiceInterface: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObjectService, item); }
+                            case VCOType.eData: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObjectSignal, item); }
+                            case VCOType.eClientServer: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObjectFunction, item); }
+                            default: { return new FunctionBusCommunicationObjectListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusCommunicationObject, item); }
                         }
                     }
 
@@ -487,10 +489,10 @@ namespace Vector.PopupList.Data
                         VFEPRole nRole = (VFEPRole)provider.GetService<ISymbolAccess>().Utilities.GetFunctionBusFunctionalEndPointRole(item);
                         switch (nRole)
                         {
-                            case VFEPRole.eSender: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusSender, item); }
-                            case VFEPRole.eReceiver: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusReceiver, item); }
-                            case VFEPRole.eClient: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusClient, item); }
-                            case VFEPRole.eServer: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusServer, item); }
+                            case VFEPRole.eSender: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointSender, item); }
+                            case VFEPRole.eReceiver: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointReceiver, item); }
+                            case VFEPRole.eClient: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointConsumer, item); }
+                            case VFEPRole.eServer: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointProvider, item); }
                             default: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPoint, item); }
                         }
                     }
@@ -510,8 +512,8 @@ namespace Vector.PopupList.Data
                         {
                             case VFEPRole.eSender: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortSender, item); }
                             case VFEPRole.eReceiver: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortReceiver, item); }
-                            case VFEPRole.eClient: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortClient, item); }
-                            case VFEPRole.eServer: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortServer, item); }
+                            case VFEPRole.eClient: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortConsumer, item); }
+                            case VFEPRole.eServer: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPortProvider, item); }
                             default: { return new FunctionBusPortListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusPort, item); }
                         }
                     }
@@ -656,7 +658,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal CtrlVarListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.ControlVariable, false, CtrlVarListItemTokenCategory, item)
+            : base(text, (int)SymbolListImageIndex.CtrlVar, false, CtrlVarListItemTokenCategory, item)
 		{
 		}
 
@@ -680,7 +682,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal CtrlVarNamespaceListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.ControlNamespace, false, CtrlVarNamespaceListItemTokenCategory, item)
+            : base(text, (int)SymbolListImageIndex.CtrlVarNamespace, false, CtrlVarNamespaceListItemTokenCategory, item)
 		{
 		}
 
@@ -702,7 +704,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal DiagnosticsClassListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.DiagnosticsServiceClass, item)
+            : base(text, (int)SymbolListImageIndex.DiagnosticsClass, item)
         {
         }
 
@@ -724,7 +726,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal DiagnosticsDtcDataListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.DiagnosticsTroubleCode, false, DiagnosticsEnvDataListItemTokenCategory, item)
+            : base(text, (int)SymbolListImageIndex.DiagnosticsEnvData, false, DiagnosticsEnvDataListItemTokenCategory, item)
         {
         }
 
@@ -746,7 +748,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal DiagnosticsDtcListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.DiagnosticsTroubleCode, item)
+            : base(text, (int)SymbolListImageIndex.DiagnosticsDtc, item)
         {
         }
 
@@ -790,7 +792,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         internal DiagnosticsEcuListItem(string text, SymbolSelectionItem item)
-            : base(text, (int)SymbolListImageIndex.DiagnosticsServiceDB, item)
+            : base(text, (int)SymbolListImageIndex.DiagnosticsEcu, item)
         {
         }
 

@@ -52,8 +52,8 @@ namespace Vector.PopupList.Data {
 			| FunctionBusVETypes.FunctionDefaults | FunctionBusVETypes.ServiceAPState | FunctionBusVETypes.ServiceFEPState | FunctionBusVETypes.EventState
 			| FunctionBusVETypes.EventFEP | FunctionBusVETypes.Pdu | FunctionBusVETypes.PduState | FunctionBusVETypes.PduFEP | FunctionBusVETypes.PduSignal
 			| FunctionBusVETypes.PduFEPSignal | FunctionBusVETypes.Field | FunctionBusVETypes.FieldFEP;
-		private ProtocolFilter mJ1939ProtocolFilter = null;
-		private FormatFilter mPDUStreamingFormatFilter = null;
+		private ProtocolFilter mJ1939ProtocolFilter = ProtocolFilter.None;
+		private FormatFilter mPDUStreamingFormatFilter = FormatFilter.None;
 
 		internal SymbolListOptions(SymbolListDataProvider owner) {
 			if (owner == null) { throw new ArgumentNullException("owner"); }
@@ -275,10 +275,6 @@ namespace Vector.PopupList.Data {
 			}
 		}
 
-		/// <summary>
-		/// Compared by reference, so assigning an equal but distinct filter object still raises a
-		/// change.
-		/// </summary>
 		public ProtocolFilter J1939ProtocolFilter {
 			get { return mJ1939ProtocolFilter; }
 			set {

@@ -43,7 +43,8 @@ namespace Vector.PopupList.Data {
 				options |= DataSourceOptions.SysVarDatabase;
 			}
 			if ((symbolTypes & (SymbolTypes.DiagnosticsService | SymbolTypes.DiagnosticsParameter | SymbolTypes.DiagnosticsEcu
-				| SymbolTypes.DiagnosticsPrimitive | SymbolTypes.DiagnosticsDtc | SymbolTypes.DiagnosticsEnvData | SymbolTypes.DiagnosticsClass))
+				| SymbolTypes.DiagnosticsPrimitive | SymbolTypes.DiagnosticsDtc | SymbolTypes.DiagnosticsEnvData | SymbolTypes.DiagnosticsClass
+				| SymbolTypes.DiagnosticsDtcParameter))
 				!= 0) {
 				options |= DataSourceOptions.CANdelaDatabase;
 			}
