@@ -385,6 +385,7 @@ namespace Vector.PopupList.Data
 
             // Calculate MRUItems Filtering:
             bool done;
+            mMRUItemsFiltering = true;
                         
             // A recently used item stays visible only if an equal item sits in a group that is not
             // filtered and is itself not filtered.
@@ -442,6 +443,7 @@ namespace Vector.PopupList.Data
                     mruItem.MRUHasBeenFiltered = true;
                 }
             }
+            mMRUItemsFiltering = false;
             
             if (mDataChanged)
             {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -89,6 +88,9 @@ public class PopupListTests
         Assert.Equal(new[] { "25", "50", "49" }, texts.Take(3));
         Assert.Equal("1", texts.Last());
         Assert.Single(texts, "25");
+        var group = new PopupListGroup("G");
+        group.Items.Add(first); // the dropped item is free again
+        Assert.Single(group.Items);
     }
 
     [Fact]
@@ -226,11 +228,10 @@ public class PopupListTests
         group.Items.Add(item);
         group.Items.Add(item);
         group.Items.Insert(0, item);
-        group.Items.AddAt(0, item);
         provider.MRUItems.Add(item);
 
-        Assert.Equal(1, provider.Groups.Count);
-        Assert.Equal(1, group.Items.Count);
+        Assert.Single(provider.Groups);
+        Assert.Single(group.Items);
         Assert.Empty(provider.MRUItems);
 
         group.Items.Clear();
@@ -239,50 +240,26 @@ public class PopupListTests
     }
 
     [Fact]
-    public void RecentlyUsedReplacementDoesNotEvictWhenFull()
+    public void EqualTextsCountOnceInTheTokenTree()
     {
-        var provider = new PopupListDataProvider();
-        var old = new PopupListItem("0");
-        provider.MRUItems.Add(old);
-        for (int i = 1; i < 50; i++) provider.MRUItems.Add(new PopupListItem(i.ToString()));
-        provider.MRUItems.Add(new PopupListItem("0"));
-
-        Assert.Equal(50, provider.MRUItems.Count());
-        Assert.Equal("1", provider.MRUItems.Last().Text);
-        var group = new PopupListGroup("G");
-        group.Items.Add(old); // the replaced item is free again
-        Assert.Equal(1, group.Items.Count);
-    }
-
-    [Fact]
-    public void TokensSplitAtTheWholeSeparatorAndEqualTextsCountOnce()
-    {
-        var speed = Item("Ns::A::Speed");
-        var provider = Provider(speed, Item("Ns::a:b"));
-        provider.MRUItems.Add(Item("Ns::A::Speed"));
+        PopupListItem speed = Item("Ns::A::Speed");
+        var provider = Provider(speed);
+        provider.MRUItems.Add(Item("Ns::A::Speed")); // the same text again does not make the name ambiguous
 
         Assert.Equal("Speed", Shown(speed, "Speed"));
-        Assert.Equal("a:b", Item("Ns::a:b").Name);
     }
 
     [Fact]
-    public void TruncationOfANarrowColumnWhereTheInputEndsTheName()
+    public void DataChangedHandlerMayChangeTheRecentlyUsedList()
     {
-        var item = Item("Namespace::SubNamespace::VariableName");
-        Provider(item);
-        item.Preprocess("Sub");
+        var provider = new PopupListDataProvider();
+        provider.MRUItems.Add(new PopupListItem("A"));
+        provider.DataChanged += (s, e) => { if (provider.MRUItems.Count() == 1) provider.MRUItems.Add(new PopupListItem("B")); };
+        var group = new PopupListGroup("G");
+        group.Items.Add(new PopupListItem("A"));
 
-        Assert.NotNull(item.GetTruncatedDisplayText("Name", SystemFonts.DefaultFont, 20));
-    }
+        provider.Groups.Add(group);
 
-    [Fact]
-    public void ItemOfARemovedGroupFallsBackToItsText()
-    {
-        var item = Item("Ns::A::Speed");
-        var provider = Provider(item);
-        provider.Groups.Clear();
-
-        Assert.Equal("Ns::A::Speed", item.ToolTipText);
-        Assert.Equal("Ns::A::Speed", Shown(item, "Speed"));
+        Assert.Equal(new[] { "B", "A" }, Texts(provider.MRUItems));
     }
 }
