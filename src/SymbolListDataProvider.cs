@@ -1953,7 +1953,7 @@ namespace Vector.PopupList.Data
 
             ICollection<PopupListItem> coll = new List<PopupListItem>();
             // The input is reversed while nulls and items that produce no list item are dropped.
-            // The result is reversed again when it is inserted, so the MRU list keeps the caller's
+            // Each item is then added at the front of the MRU list, so the list keeps the caller's
             // original order. For example, [A, null, C] gives MRU items A, C.
             foreach (var item in items.Reverse())
             {
@@ -1971,7 +1971,7 @@ namespace Vector.PopupList.Data
             // half filled.
             this.SuspendUpdate();
             this.MRUItems.Clear();
-            foreach (PopupListItem item in coll.Reverse())
+            foreach (PopupListItem item in coll)
             {
                 this.MRUItems.Add(item);
             }

@@ -20,6 +20,10 @@ namespace Vector.CANalyzer
         public BasicTypes.SymbolVariableType VariableType { get; set; }
         /// <summary>The stand-in symbol this item was translated from (null for items made elsewhere).</summary>
         internal object Symbol;
+
+        /// <summary>Items naming the same symbol are equal, whoever made them.</summary>
+        public override bool Equals(object obj) => obj is SymbolSelectionItem o && o.ItemType == ItemType && o.BusType == BusType && o.FullName == FullName;
+        public override int GetHashCode() => (FullName ?? string.Empty).GetHashCode();
     }
 
     public enum BusType

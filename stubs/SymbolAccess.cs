@@ -21,6 +21,7 @@
 //   sysVar   arraySize="n": an array with n elements (SysVarItems, Index 0..n-1);  valueSequence="true": with
 //            ISysVarFilter.InsertLatestForValueSequences its latest-value item follows it;  customIconIndex
 //   communicationObject coType (VCOType, e.g. eService);  functionalEndPoint/port role (VFEPRole, e.g. eSender)
+//            functionalEndPoint/port isValueEntity="true": Utilities.IsFunctionBusValueEntity answers true (as for valueEntity)
 //   filters  an attribute named like a filter property (dataType, accessType, anlyzLocalMode, transmitDir,
 //            frameFormats, itemType, curveType, primitiveType, coTypes, types, states, roles, dataTypes,
 //            valueEntityTypes, j1939ProtocolFilter, pduStreamingFormatFilter, busType) is parsed as that
@@ -311,7 +312,7 @@ namespace Vector.SymbolAccess
         private static Symbol Of(SymbolSelectionItem item) => item?.Symbol as Symbol;
         public bool IsGMLAN(SymbolSelectionItem item) => Of(item)?.Attr("isGMLAN", false) ?? false;
         public VCOType GetFunctionBusCommunicationObjectType(SymbolSelectionItem item) => Of(item)?.Attr("coType", (VCOType)0) ?? 0;
-        public bool IsFunctionBusValueEntity(SymbolSelectionItem item) => Of(item)?.Kind == "valueEntity";
+        public bool IsFunctionBusValueEntity(SymbolSelectionItem item) => Of(item)?.Kind == "valueEntity" || (Of(item)?.Attr("isValueEntity", false) ?? false);
         public VFEPRole GetFunctionBusFunctionalEndPointRole(SymbolSelectionItem item) => Of(item)?.Attr("role", (VFEPRole)0) ?? 0;
     }
 
