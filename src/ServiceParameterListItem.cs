@@ -63,9 +63,12 @@ namespace Vector.PopupList.Data
                 item.SignalName = base.SymbolSelectionItem.SignalName;
                 item.EnvVarName = base.SymbolSelectionItem.EnvVarName;
                 // NodeName and Name become the tail of the indexed text, starting where the node
-                // name began in the original full name. For example, FullName "Diag::Resp[0]" with
-                // NodeName "Resp[0]" and text "Diag::Resp[4]" gives "Resp[4]".
+                // name begins in it. For example, FullName "Diag::Resp[0]" with NodeName "Resp[0]"
+                // and text "Diag::Resp[4]" gives "Resp[4]"; with FullName "A[0]::Resp[0]" and text
+                // "A[12]::Resp[4]" the indexes in front are matched with any digits, also "Resp[4]".
                 int index = base.SymbolSelectionItem.FullName.LastIndexOf(base.SymbolSelectionItem.NodeName);
+                if (index >= 0)
+                    index = Regex.Match(mText, "^" + Regex.Replace(Regex.Escape(base.SymbolSelectionItem.FullName.Substring(0, index)), @"\\\[\d+]", @"\[\d+]")).Length;
                 item.NodeName = (index >= 0) ? mText.Substring(index) : base.SymbolSelectionItem.NodeName;
                 item.Name = (index >= 0) ? mText.Substring(index) : base.SymbolSelectionItem.NodeName;
                 item.FullName = mText;

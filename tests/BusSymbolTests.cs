@@ -95,9 +95,14 @@ public class BusSymbolTests
                 "12 Eth::Camera::CamFrame", "12 Afdx::Cabin::CabinFrame",
                 "43 Eth::Camera::CamPdu", "43 Afdx::Cabin::CabinFrame::CabinPdu",
                 "6 Eth::Camera", "6 EthFlat::Radar", "6 Afdx::Cabin", "6 AfdxFlat::Galley", "6 A429::Adc",
-                "18 Eth::Camera::Vision::Mode", "18 Eth::Camera::Vision::Seen::Obj::X", "18 Eth::Camera::Vision::Seen::Obj::Y",
+                "18 Eth::Camera::Vision::Mode", "18 Eth::Camera::Vision::Resp[0]::Val[0]", "18 Eth::Camera::Vision::Seen::Obj::X", "18 Eth::Camera::Vision::Seen::Obj::Y",
                 "18 Eth::Camera::Vision::Zoom::Level",
             }, Items(p));
+
+            // The typed indexes go into the selected symbol; a longer index in front does not shift its name.
+            var val = (SymbolListItem)p.Groups[0].Items.Single(i => i.Text.EndsWith("Val[0]"));
+            val.Preprocess("Resp[12]::Val[3]");
+            Assert.Equal(("Eth::Camera::Vision::Resp[12]::Val[3]", "Val[3]"), (val.SymbolSelectionItem.FullName, val.SymbolSelectionItem.NodeName));
         }
     }
 
