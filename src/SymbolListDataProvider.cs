@@ -198,12 +198,12 @@ namespace Vector.PopupList.Data
             this.ImageList.Images.Add(Resources.StrParamStructMultiSignal, CombineImages(Resources.CharParSetCtrlVarBase, Resources.SignalOverlay));
             this.ImageList.Images.Add(Resources.StrParamStructMultiEnvVar, CombineImages(Resources.CharParSetCtrlVarBase, Resources.EnVarOverlay));
             this.ImageList.Images.Add(Resources.StrParamStructMultiSysVar, CombineImages(Resources.CharParSetCtrlVarBase, Resources.SysVarOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructNetwork, CombineImages(Resources.CharParSetCtrlVarBase, Resources.NetworkOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructNode, CombineImages(Resources.CharParSetCtrlVarBase, Resources.NodeOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructMessage, CombineImages(Resources.CharParSetCtrlVarBase, Resources.MessageOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructPDU, CombineImages(Resources.CharParSetCtrlVarBase, Resources.PDUOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructFlexRayFrame, CombineImages(Resources.CharParSetCtrlVarBase, Resources.FlexRayFrameOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructFlexRayPDU, CombineImages(Resources.CharParSetCtrlVarBase, Resources.FlexRayPDUOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiNetwork, CombineImages(Resources.CharParSetCtrlVarBase, Resources.NetworkOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiNode, CombineImages(Resources.CharParSetCtrlVarBase, Resources.NodeOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiMessage, CombineImages(Resources.CharParSetCtrlVarBase, Resources.MessageOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiPDU, CombineImages(Resources.CharParSetCtrlVarBase, Resources.PDUOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiFlexRayFrame, CombineImages(Resources.CharParSetCtrlVarBase, Resources.FlexRayFrameOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructMultiFlexRayPDU, CombineImages(Resources.CharParSetCtrlVarBase, Resources.FlexRayPDUOverlay));
 
             this.ImageList.Images.Add(Resources.StrParamStructListSignal, CombineImages(Resources.CharParSetListBase, Resources.SignalOverlay));
             this.ImageList.Images.Add(Resources.StrParamStructListEnvVar, CombineImages(Resources.CharParSetListBase, Resources.EnVarOverlay));
@@ -218,12 +218,12 @@ namespace Vector.PopupList.Data
             this.ImageList.Images.Add(Resources.StrParamStructListMultiSignal, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.SignalOverlay));
             this.ImageList.Images.Add(Resources.StrParamStructListMultiEnvVar, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.EnVarOverlay));
             this.ImageList.Images.Add(Resources.StrParamStructListMultiSysVar, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.SysVarOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListNetwork, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.NetworkOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListNode, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.NodeOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListMessage, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.MessageOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListPDU, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.PDUOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListFlexRayFrame, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.FlexRayFrameOverlay));
-            this.ImageList.Images.Add(Resources.StrParamStructListFlexRayPDU, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.FlexRayPDUOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiNetwork, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.NetworkOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiNode, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.NodeOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiMessage, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.MessageOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiPDU, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.PDUOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiFlexRayFrame, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.FlexRayFrameOverlay));
+            this.ImageList.Images.Add(Resources.StrParamStructListMultiFlexRayPDU, CombineImages(Resources.CharParSetListCtrlVarBase, Resources.FlexRayPDUOverlay));
 
             this.ImageList.Images.Add(Resources.StrFunctionBusCO, Resources.CO);
             this.ImageList.Images.Add(Resources.StrFunctionBusCOField, Resources.COField);

@@ -2263,6 +2263,12 @@ namespace Vector.PopupList.Data.Properties {
             }
         }
         
+        internal static string StrParamStructMultiMessage {
+            get {
+                return ResourceManager.GetString("StrParamStructMultiMessage", resourceCulture);
+            }
+        }
+        
         internal static string StrParamStructMultiNetwork {
             get {
                 return ResourceManager.GetString("StrParamStructMultiNetwork", resourceCulture);
