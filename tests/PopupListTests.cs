@@ -174,6 +174,14 @@ public class PopupListTests
         int width = TextRenderer.MeasureText("...SubNamespace::VariableName", font).Width;
 
         Assert.Equal("...SubNamespace::VariableName", item.GetTruncatedDisplayText("Sub", font, width));
+
+        // A column too narrow even for "..." and a short name, or for the typed part of the name, still gives a text.
+        PopupListItem x = Item("Namespace::X"), speed = Item("Ns::A::EngineSpeed");
+        Provider(x, speed);
+        x.Preprocess("Namespace");
+        Assert.Contains("X", x.GetTruncatedDisplayText("Namespace", font, 1));
+        speed.Preprocess("Speed");
+        Assert.Equal("Spe...", speed.GetTruncatedDisplayText("Speed", font, 1));
     }
 
     [Fact]

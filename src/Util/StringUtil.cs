@@ -68,7 +68,7 @@ namespace Vector.PopupList.Data.Util
       int charsCut = maxCharsCut;
       int step = charsCut;
       bool fits = true;
-      string shortenedName = string.Empty;
+      string shortenedName = ShortenName(originalName, shortenLeft, charsCut);
 
       while (true)
       {
@@ -93,8 +93,8 @@ namespace Vector.PopupList.Data.Util
             shortenedName = ShortenName(originalName, shortenLeft, charsCut);
           }
 
-          // If step halves to 0 on the first pass (maxCharsCut of 0 or 1), shortenedName is still
-          // empty and only the prefix and additional info are returned.
+          // If step halves to 0 on the first pass (maxCharsCut of 0 or 1), the name with the
+          // largest cut, which the caller found to fit, is returned.
           return prefix + shortenedName + additionalInfo;
         }
 
@@ -127,13 +127,20 @@ namespace Vector.PopupList.Data.Util
         return shortenPath;
       }
 
+      // A text that does not end with the object name, such as "...Speed" for "EngineSpeed" when the
+      // filter text lies inside the name, has no path of its own and is shortened as a whole.
+      if (!originalName.EndsWith(objectName))
+      {
+        objectName = originalName;
+      }
+
       // shorten the path first
       bool objectNameEqualsOriginalName = (objectName == shortenPath);
       string originalPath; 
 
       if (!objectNameEqualsOriginalName)
       {
-        // Assumes originalName ends with objectName. The path is the leading part, which keeps its
+        // originalName ends with objectName. The path is the leading part, which keeps its
         // trailing delimiter.
         originalPath = originalName.Substring(0, originalName.Length - objectName.Length);
         maxCharsCut = originalPath.Length;
@@ -169,12 +176,13 @@ namespace Vector.PopupList.Data.Util
       }
  
       // The largest cut leaves 3 characters before the ellipsis. When the text already starts with
-      // "...", 3 more are cut so that the leading ellipsis is removed as well.
+      // "...", 3 fewer are cut so that 3 characters of the object name stay, or none is cut when the
+      // object name is shorter.
       maxCharsCut = originalSymbolFullPath.Length - 3;
       // try to trunkate more of the path, since the object name does not fit
       if (originalSymbolFullPath != originalName)
       {
-        maxCharsCut -= 3;
+        maxCharsCut = Math.Max(0, maxCharsCut - 3);
       }
 
       // The name is now cut from the right.
