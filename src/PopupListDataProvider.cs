@@ -163,8 +163,13 @@ namespace Vector.PopupList.Data
         public ImageList ImageList
         {
             get { return mImageList; }
-            // An image list assigned here will be disposed by this provider in Dispose.
-            set { mImageList = value; }
+            // An image list assigned here will be disposed by this provider in Dispose; the one it
+            // replaces is the provider's too and is disposed now.
+            set
+            {
+                if (mImageList != null && !ReferenceEquals(mImageList, value)) { mImageList.Dispose(); }
+                mImageList = value;
+            }
         }
 
         /// <summary>
@@ -445,22 +450,21 @@ namespace Vector.PopupList.Data
             }
             mMRUItemsFiltering = false;
             
+            // The flags are reset before the events, so changes raised by handlers are handled
+            // later rather than discarded.
             if (mDataChanged)
             {
+                mDataChanged = false;
+                mMRUItemsChanged = false;
                 // A data change already covers the recently used items, so only one of the two
                 // events fires.
                 OnDataChanged();
             }
             else if (mMRUItemsChanged)
             {
+                mMRUItemsChanged = false;
                 OnMRUItemsChanged();
             }
-
-
-                // The flags are reset after the events, so changes raised by handlers are
-                // discarded rather than handled later.
-                mDataChanged = false;
-                mMRUItemsChanged = false;
         }
 
         /// <summary>

@@ -53,9 +53,8 @@ namespace Vector.PopupList.Data
 
         public void AddAt(int index, PopupListItem item)
         {
-            // An index equal to Count is rejected, so AddAt cannot append and does nothing on an
-            // empty collection.
-            if (index < 0 || index >= mList.Count)
+            // Index equal to Count appends, as with Insert; other out-of-range indexes are ignored.
+            if (index < 0 || index > mList.Count)
             {
                 return;
             }

@@ -104,12 +104,12 @@ namespace Vector.PopupList.Data
 
         public void AddRange(PopupListItemSelectionCommand[] items)
         {
-            // The items are filtered into a separate list first, so a duplicate inside the array
-            // itself is not seen by Contains and can be added twice.
+            // The items are filtered into a separate list first; a duplicate inside the array itself
+            // is checked against that list, so it is added once.
             List<PopupListItemSelectionCommand> items2 = new List<PopupListItemSelectionCommand>(items.Length);
             foreach (PopupListItemSelectionCommand item in items)
             {
-                if (IsInsertAllowed(item))
+                if (IsInsertAllowed(item) && !items2.Contains(item))
                 {
                     items2.Add(item);
                 }

@@ -102,13 +102,13 @@ namespace Vector.PopupList.Data
 
         public void AddRange(PopupListTokenCategory[] items)
         {
-            // Filtering goes against the existing list only, so duplicates inside the array itself
-            // can be added twice.
+            // Filtering goes against the existing list and the entries taken before, so a duplicate
+            // inside the array itself is added once.
             List<PopupListTokenCategory> items2 = new List<PopupListTokenCategory>(items.Length);
 
             foreach (PopupListTokenCategory item in items)
             {
-                if (IsInsertAllowed(item))
+                if (IsInsertAllowed(item) && !items2.Contains(item))
                     items2.Add(item);
             }
             mList.AddRange(items2);

@@ -12,7 +12,7 @@ namespace Vector.PopupList.Data
     {
         /// <summary>
         /// The display text keeps only the part after the last "::", so "Ns::Sub::Speed" is shown
-        /// and matched as "Speed". If Tokenize yields no tokens, DisplayText becomes null.
+        /// and matched as "Speed". If Tokenize yields no tokens, DisplayText becomes empty.
         /// </summary>
         internal SignalListItem(string text, int imageIndex, SymbolSelectionItem item)
             : base(text, imageIndex, item)

@@ -315,9 +315,9 @@ namespace Vector.PopupList.Data
             {
                 bool isFibex21 = network.FormatVersion == VFormatVersion.Fibex21;
                 bool isMinFibex30 = network.FormatVersion >= VFormatVersion.Fibex30;
-                // This is true only for a FlexRay network whose version is exactly Fibex21. Any
-                // version at or above Fibex30 gives false.
-                return isFibex21 && !isMinFibex30;
+                // This is true for a FlexRay network whose version is Fibex21 or at or above
+                // Fibex30.
+                return isFibex21 || isMinFibex30;
             }
             
             return false;
