@@ -129,7 +129,7 @@ namespace Vector.PopupList.Data.Util
 
       // A text that does not end with the object name, such as "...Speed" for "EngineSpeed" when the
       // filter text lies inside the name, has no path of its own and is shortened as a whole.
-      if (!originalName.EndsWith(objectName))
+      if (!originalName.EndsWith(objectName, StringComparison.Ordinal))
       {
         objectName = originalName;
       }
