@@ -1,69 +1,181 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace Vector.PopupList.Data
 {
-
     /// <summary>
-    /// Represents a collection of PopupListItems.
+    /// Item list belonging to one group; changes are forwarded through the group to the provider.
     /// </summary>
-    public partial class PopupListItemCollection : PopupListItemCollectionBase, ICollection
+    public partial class PopupListItemCollection : PopupListItemCollectionBase, IEnumerable<PopupListItem>
     {
-        #region Public Properties from ICollection
+        private PopupListGroup mOwner;
 
-        public bool IsReadOnly
+        private List<PopupListItem> mList = new List<PopupListItem>();
+
+        internal PopupListItemCollection(PopupListGroup owner)
         {
-            get { return false;  }
+            mOwner = owner;
         }
 
-        public bool IsFixedSize
+        public int Count
         {
-            get { return false; }
+            get
+            {
+                return mList.Count;
+            }
         }
 
-        public bool IsSynchronized
+        internal override bool IsMRUList
         {
-            get { return ((ICollection)mList).IsSynchronized; }
+            get
+            {
+                return false;
+            }
         }
 
-        public object SyncRoot
+        public PopupListItem this[int index]
         {
-            get { return ((ICollection)mList).SyncRoot; }
+            get
+            {
+                // Out-of-range indexes return null instead of throwing.
+                if (index < 0 || index >= Count) return null;
+                return mList[index];
+            }
+        }
+
+        internal override PopupListDataProvider DataProvider
+        {
+            get
+            {
+                // Requires a non-null owning group.
+                return mOwner.DataProvider;
+            }
         }
 
 
-        #endregion
-
-        #region Public Methods from ICollection
-        public void CopyTo(Array array, int index)
+        /// <summary>
+        /// Null items and items already owned anywhere, including here, are skipped silently, so no
+        /// item is listed twice.
+        /// </summary>
+        private bool IsInsertAllowed(PopupListItem item)
         {
-            ((ICollection)mList).CopyTo(array, index);
+            return (item != null && item.Owner == null);
         }
 
-        public bool Contains(PopupListItem item)
+        IEnumerator IEnumerable.GetEnumerator()
         {
-            // List.Contains uses the item's Equals, not the provider's text comparison.
-            return mList.Contains(item);
+            return GetEnumerator();
         }
 
-        public bool Find(PopupListItem item)
+        public IEnumerator<PopupListItem> GetEnumerator()
         {
-            return mList.Contains(item);
+            return mList.GetEnumerator();
         }
 
-        public void AddAt(int index, PopupListItem item)
+        public void Add(PopupListItem item)
         {
-            // Index equal to Count appends, as with Insert; other out-of-range indexes are ignored.
-            if (index < 0 || index > mList.Count)
+            if (!IsInsertAllowed(item))
             {
                 return;
             }
+
             AttachItemOwner(item);
+            mList.Add(item);
+
+            OnDataChanged();
+        }
+
+        /// <summary>
+        /// Rejected entries are skipped without error, and a change notice is raised even if none
+        /// were added. A null array throws.
+        /// </summary>
+        public void AddRange(PopupListItem[] items)
+        {
+            List<PopupListItem> insertedItems = new List<PopupListItem>(items.Length);
+
+            foreach (PopupListItem item in items)
+            {
+                if (IsInsertAllowed(item))
+                {
+                    AttachItemOwner(item);
+                    insertedItems.Add(item);
+                }
+            }
+
+            mList.AddRange(insertedItems);
+
+            OnDataChanged();
+        }
+
+        public void Remove(PopupListItem item)
+        {
+            // Only items held here are detached, leaving items owned elsewhere untouched.
+            if (!mList.Contains(item))
+            {
+                return;
+            }
+
+            DetachItemOwner(item);
+            mList.Remove(item);
+
+            OnDataChanged();
+        }
+
+        public void RemoveAt(int index)
+        {
+            if (index < 0 || index >= Count)
+            {
+                return;
+            }
+
+            DetachItemOwner(mList[index]);
+
+            mList.RemoveAt(index);
+
+            OnDataChanged();
+        }
+
+        public void Clear()
+        {
+            foreach (PopupListItem item in mList)
+            {
+                DetachItemOwner(item);
+            }
+
+            mList.Clear();
+
+            OnDataChanged();
+        }
+
+        public void Insert(int index, PopupListItem item)
+        {
+            // Index equal to Count appends; other out-of-range indexes are ignored silently.
+            if (index > mList.Count || index < 0)
+            {
+                return;
+            }
+
+            if (!IsInsertAllowed(item))
+            {
+                return;
+            }
+
+            AttachItemOwner(item);
+
             mList.Insert(index, item);
 
             OnDataChanged();
         }
 
-        #endregion
+        internal override void RaiseDataChanged()
+        {
+            if (mOwner == null)
+            {
+                return;
+            }
+
+            mOwner.RaiseDataChanged();
+        }
     }
 }

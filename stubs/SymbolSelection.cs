@@ -1,6 +1,6 @@
 // Stand-in for the host program's API: the symbol selection namespaces and the enums of the
 // symbol selection control. The filter enums have the members and bits of the same-named enums in
-// src/ValueTable.cs, which SymbolSelectionUtilities maps onto them by value.
+// src/SymbolAttributeEnums.cs, which SymbolSelectionUtilities maps onto them by value.
 using System;
 
 namespace Vector.SymbolSelection { }
