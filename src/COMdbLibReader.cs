@@ -211,7 +211,7 @@ namespace Vector.PopupList.Data
             IServiceParameterFilter serviceParameterFilter = symbolAccess.CreateServiceParameterFilter();
             IList<IServiceParameterItem> serviceParameters = null;
 
-            List<string> EnvVarNames = new List<string>();
+            List<string> envVarNetworkNames = new List<string>();
 
             foreach (INetworkItem network in networks)
             {
@@ -959,7 +959,7 @@ namespace Vector.PopupList.Data
                 // only after a read has taken place. If neither env vars nor their value table
                 // entries are wanted, nothing is recorded, and the check repeats harmlessly for
                 // the next network.
-                if (!EnvVarNames.Contains(network.Name))
+                if (!envVarNetworkNames.Contains(network.Name))
                 {
                     if (envVarsExist || valueTableEntriesForEnvVarsExist)
                     {
@@ -984,7 +984,7 @@ namespace Vector.PopupList.Data
                                     SymbolListItem.EnvVarValueTableEntryInstantFilterTokenCategory);
                             }
                         }
-                        EnvVarNames.Add(network.Name);
+                        envVarNetworkNames.Add(network.Name);
                         SymbolAccessUtilities.DisposeSymbolAccessItems(envVars);
                     }
                 }
@@ -1128,7 +1128,7 @@ namespace Vector.PopupList.Data
         /// per entry under the given image index and category.
         /// </summary>
         private void AddValueTableEntriesToList(IList<IValueTableEntry> listValueTableEntry, IList<SymbolListItem> listSymbolListItems, 
-                                                string text, SymbolListImageIndex index, PopupListTokenCategory category)
+                                                string ownerName, SymbolListImageIndex index, PopupListTokenCategory category)
         {
             // Get symbol access service from service registry 
             ISymbolAccess symbolAccess = ServiceRegistry.GetRegistry(this.ProgramContext).GetService<ISymbolAccess>();
@@ -1146,7 +1146,7 @@ namespace Vector.PopupList.Data
                     // display text, for example "EngineSpeed::Idle". Entries with the same text
                     // under different signals therefore stay apart. This only runs when Create
                     // returned an item.
-                    TokenCategoryManager.AddFilterItem(text + "::" + entryItem.DisplayText, index, category);
+                    TokenCategoryManager.AddFilterItem(ownerName + "::" + entryItem.DisplayText, index, category);
                     listSymbolListItems.Add(entryItem);              
                 }   
             }

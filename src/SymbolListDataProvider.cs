@@ -891,7 +891,7 @@ namespace Vector.PopupList.Data
             }
         }
 
-        private void AddValueTableEntriesToList(IList<IValueTableEntry> listValueTableEntry, IList<SymbolListItem> listSymbolListItems, string text, 
+        private void AddValueTableEntriesToList(IList<IValueTableEntry> listValueTableEntry, IList<SymbolListItem> listSymbolListItems, string ownerName, 
                                                 SymbolListImageIndex index, PopupListTokenCategory category)
         {
             // With no registered access nothing is added, and the target list is left as it is.
@@ -904,13 +904,13 @@ namespace Vector.PopupList.Data
             foreach (var item in listValueTableEntry)
             {
                 Vector.CANalyzer.SymbolSelectionItem symbolSelectionItem = symbolAccess.Translate(item);
-                SymbolListItem signalListItem = SymbolListItem.Create(this, symbolSelectionItem);
-                if (signalListItem != null)
+                SymbolListItem valueTableEntryListItem = SymbolListItem.Create(this, symbolSelectionItem);
+                if (valueTableEntryListItem != null)
                 {
                     // The filter entry is the owner's name, then "::", then the entry's display
                     // text. For example, owner "Gear" and entry "Park" give "Gear::Park".
-                    this.TokenCategoryManager.AddFilterItem(text + "::" + signalListItem.DisplayText, index, category);
-                    listSymbolListItems.Add(signalListItem);
+                    this.TokenCategoryManager.AddFilterItem(ownerName + "::" + valueTableEntryListItem.DisplayText, index, category);
+                    listSymbolListItems.Add(valueTableEntryListItem);
                 }
             }
         }
@@ -1022,12 +1022,12 @@ namespace Vector.PopupList.Data
                                 foreach (var dtcDataItem in dtcDataItems)
                                 {
                                     Vector.CANalyzer.SymbolSelectionItem dtcDataSelectionItem = symbolAccess.Translate(dtcDataItem);
-                                    SymbolListItem dtcListItem = SymbolListItem.Create(this, dtcDataSelectionItem);
-                                    if (dtcListItem != null)
+                                    SymbolListItem dtcDataListItem = SymbolListItem.Create(this, dtcDataSelectionItem);
+                                    if (dtcDataListItem != null)
                                     {
-                                        this.TokenCategoryManager.AddFilterItem(dtcListItem.Text, SymbolListImageIndex.DiagnosticsEnvDataFilter,
+                                        this.TokenCategoryManager.AddFilterItem(dtcDataListItem.Text, SymbolListImageIndex.DiagnosticsEnvDataFilter,
                                                                                 SymbolListItem.DiagnosticsEnvDataInstantFilterTokenCategory);
-                                        mDiagnosticsDtcDataItems.Add(dtcListItem);
+                                        mDiagnosticsDtcDataItems.Add(dtcDataListItem);
                                     }
                                 }
                                 // The data items of each env-data item are disposed as soon as
@@ -1371,11 +1371,11 @@ namespace Vector.PopupList.Data
             foreach (var item in listCtrlVar)
             {
                 Vector.CANalyzer.SymbolSelectionItem symbolSelectionItem = symbolAccess.Translate(item);
-                SymbolListItem sysVarListItem = SymbolListItem.Create(this, symbolSelectionItem);
-                if (sysVarListItem != null)
+                SymbolListItem ctrlVarListItem = SymbolListItem.Create(this, symbolSelectionItem);
+                if (ctrlVarListItem != null)
                 {
-                    this.TokenCategoryManager.AddFilterItem(sysVarListItem.Text, SymbolListImageIndex.CtrlVarNamespaceFilter, SymbolListItem.CtrlVarInstantFilterTokenCategory);
-                    mCtrlVarItems.Add(sysVarListItem);
+                    this.TokenCategoryManager.AddFilterItem(ctrlVarListItem.Text, SymbolListImageIndex.CtrlVarNamespaceFilter, SymbolListItem.CtrlVarInstantFilterTokenCategory);
+                    mCtrlVarItems.Add(ctrlVarListItem);
                 }
             }
             DisposeSymbolAccessItems(listCtrlVar);
@@ -1507,8 +1507,8 @@ namespace Vector.PopupList.Data
             foreach (var item in items)
             {
                 Vector.CANalyzer.SymbolSelectionItem symbolSelectionItem = symbolAccess.Translate(item);
-                SymbolListItem signalListItem = SymbolListItem.Create(this, symbolSelectionItem);
-                mPhysicalNetworkItems.Add(signalListItem);
+                SymbolListItem physicalNetworkListItem = SymbolListItem.Create(this, symbolSelectionItem);
+                mPhysicalNetworkItems.Add(physicalNetworkListItem);
             }
             DisposeSymbolAccessItems(items);
         }
@@ -1723,12 +1723,11 @@ namespace Vector.PopupList.Data
             {
                 this.ItemSelectionCommands.Add(mVariableListItemSelectionCommand);
             }
-            // Comparing with 0 means the SysVar bit is clear.
-            if ((this.SelectableSymbolTypes & SymbolTypes.EnvVar) == SymbolTypes.EnvVar && (this.SelectableSymbolTypes & SymbolTypes.SysVar) == 0)
+            if ((this.SelectableSymbolTypes & SymbolTypes.EnvVar) == SymbolTypes.EnvVar && (this.SelectableSymbolTypes & SymbolTypes.SysVar) == SymbolTypes.None)
             {
                 this.ItemSelectionCommands.Add(mEnvVarListItemSelectionCommand);
             }
-            if ((this.SelectableSymbolTypes & SymbolTypes.SysVar) == SymbolTypes.SysVar && (this.SelectableSymbolTypes & SymbolTypes.EnvVar) == 0)
+            if ((this.SelectableSymbolTypes & SymbolTypes.SysVar) == SymbolTypes.SysVar && (this.SelectableSymbolTypes & SymbolTypes.EnvVar) == SymbolTypes.None)
             {
                 this.ItemSelectionCommands.Add(mSysVarListItemSelectionCommand);
             }
