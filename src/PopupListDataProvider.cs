@@ -389,7 +389,7 @@ namespace Vector.PopupList.Data
 
 
             // Calculate MRUItems Filtering:
-            bool done;
+            bool found;
             mMRUItemsFiltering = true;
                         
             // A recently used item stays visible only if an equal item sits in a group that is not
@@ -407,30 +407,30 @@ namespace Vector.PopupList.Data
                     }
 
                     // Show only MRU Items that are part of one of the visible Groups
-                    done = false;
+                    found = false;
 
                     foreach (PopupListGroup group in mGroups)
                     {
                         // Blank Entries are considered Spacers. Filtering does not Apply.
                         if (group != null && !group.IsFiltered)
                         {
-                            foreach (PopupListItem item1 in group.Items)
+                            foreach (PopupListItem groupItem in group.Items)
                             {
                                 // Blank Entries are considered Spacers. Filtering does not Apply.
-                                if (item1 != null && !item1.IsFiltered)
+                                if (groupItem != null && !groupItem.IsFiltered)
                                 {
                                     // Item found.
-                                    if (Equals(mruItem, item1))
+                                    if (Equals(mruItem, groupItem))
                                     {
                                         // The loops keep going after a hit; the result stays true.
-                                        done = true;
+                                        found = true;
                                     }
                                 }
                             }
                         }
                     }
 
-                    if (done)
+                    if (found)
                     {
                         // Item found, show it.
                         mruItem.IsFiltered = false;

@@ -106,16 +106,16 @@ namespace Vector.PopupList.Data
         {
             // The items are filtered into a separate list first; a duplicate inside the array itself
             // is checked against that list, so it is added once.
-            List<PopupListItemSelectionCommand> items2 = new List<PopupListItemSelectionCommand>(items.Length);
+            List<PopupListItemSelectionCommand> insertedCommands = new List<PopupListItemSelectionCommand>(items.Length);
             foreach (PopupListItemSelectionCommand item in items)
             {
-                if (IsInsertAllowed(item) && !items2.Contains(item))
+                if (IsInsertAllowed(item) && !insertedCommands.Contains(item))
                 {
-                    items2.Add(item);
+                    insertedCommands.Add(item);
                 }
             }
 
-            mList.AddRange(items2);
+            mList.AddRange(insertedCommands);
             // One notification is raised for the whole range, even when no item was added.
             OnDataChanged();
         }

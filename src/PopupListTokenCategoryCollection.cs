@@ -84,7 +84,7 @@ namespace Vector.PopupList.Data
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable<PopupListTokenCategory>)this).GetEnumerator();
+            return GetEnumerator();
         }
 
         public IEnumerator<PopupListTokenCategory> GetEnumerator()
@@ -104,14 +104,14 @@ namespace Vector.PopupList.Data
         {
             // Filtering goes against the existing list and the entries taken before, so a duplicate
             // inside the array itself is added once.
-            List<PopupListTokenCategory> items2 = new List<PopupListTokenCategory>(items.Length);
+            List<PopupListTokenCategory> insertedCategories = new List<PopupListTokenCategory>(items.Length);
 
             foreach (PopupListTokenCategory item in items)
             {
-                if (IsInsertAllowed(item) && !items2.Contains(item))
-                    items2.Add(item);
+                if (IsInsertAllowed(item) && !insertedCategories.Contains(item))
+                    insertedCategories.Add(item);
             }
-            mList.AddRange(items2);
+            mList.AddRange(insertedCategories);
             // One notification for the whole range, even when nothing was added.
             OnCategoryChanged();
         }

@@ -36,7 +36,7 @@ namespace Vector.PopupList.Data
         /// <summary>
         /// Store the NamespaceFilterItems for later use.
         /// </summary>
-        private Dictionary<PopupListTokenCategory, Dictionary<string, NamespaceFilterItem>> mItems =
+        private Dictionary<PopupListTokenCategory, Dictionary<string, NamespaceFilterItem>> mFilterItems =
             new Dictionary<PopupListTokenCategory, Dictionary<string, NamespaceFilterItem>>();
 
         #endregion
@@ -104,7 +104,7 @@ namespace Vector.PopupList.Data
         public void Clear()
         {
             // Registrations are dropped as well, so categories must be registered again before
-            // adding items; filter items in mItems survive.
+            // adding items; filter items in mFilterItems survive.
             mTokenDictionaries.Clear();
             mInverseTokenDictionaries.Clear();
         }
@@ -131,9 +131,9 @@ namespace Vector.PopupList.Data
         {
             if (category == null) { throw new ArgumentNullException("category"); }
 
-            if (!mItems.ContainsKey(category)) { return 0; }
+            if (!mFilterItems.ContainsKey(category)) { return 0; }
 
-            return mItems[category].Count;
+            return mFilterItems[category].Count;
         }
 
 
@@ -147,9 +147,9 @@ namespace Vector.PopupList.Data
             if (category == null) { throw new ArgumentNullException("category"); }
 
             // Returns null, not an empty sequence, for a category without filter items.
-            if (!mItems.ContainsKey(category)) { return null;} ;
+            if (!mFilterItems.ContainsKey(category)) { return null;} ;
 
-            return mItems[category].Values;
+            return mFilterItems[category].Values;
         }
 
 
@@ -172,18 +172,18 @@ namespace Vector.PopupList.Data
             // Separator.Length characters.
             var nonLeafText = text.Substring(0, text.LastIndexOf(category.Separator, StringComparison.OrdinalIgnoreCase) + category.Separator.Length);
 
-            if (!mItems.ContainsKey(category))
+            if (!mFilterItems.ContainsKey(category))
             {
-                mItems.Add(category, new Dictionary<string, NamespaceFilterItem>());
+                mFilterItems.Add(category, new Dictionary<string, NamespaceFilterItem>());
             }
 
             // Do not add duplicates AND do not add Filter Items representing the leaves in the tree, because this implicitly adds an artificial group header
-            if (!mItems[category].ContainsKey(nonLeafText) && tokens != null && tokens.Length > 1)
+            if (!mFilterItems[category].ContainsKey(nonLeafText) && tokens != null && tokens.Length > 1)
             {
                 // The filter item is keyed by its prefix, so all leaves that share a parent
                 // produce one entry.
                 NamespaceFilterItem filterItem = new NamespaceFilterItem(nonLeafText, (int)imageIndex, category);
-                mItems[category].Add(nonLeafText, filterItem);
+                mFilterItems[category].Add(nonLeafText, filterItem);
             }
         }
 
@@ -197,9 +197,9 @@ namespace Vector.PopupList.Data
         {
             if (category == null) { throw new ArgumentNullException("category"); }
 
-            if (!mItems.ContainsKey(category)) { return; }
+            if (!mFilterItems.ContainsKey(category)) { return; }
 
-            mItems[category].Clear();
+            mFilterItems[category].Clear();
         }
         #endregion
 

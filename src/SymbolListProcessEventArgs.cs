@@ -25,21 +25,21 @@ namespace Vector.PopupList.Data {
 
 		public override bool Equals(object obj) {
 			if (!(obj is SymbolListProcessEventArgs)) { return false; }
-			SymbolListProcessEventArgs spargs = (SymbolListProcessEventArgs)obj;
+			SymbolListProcessEventArgs other = (SymbolListProcessEventArgs)obj;
 
 			// When both params are DataSourceType or both are DataSourceOptions, only Param is
 			// compared and Flag is ignored. A RefreshDatabase and a DataSourcesChanged for the
 			// same kind are therefore equal.
-			if ((this.Param is DataSourceType) && (spargs.Param is DataSourceType)) {
-				return (DataSourceType)(this.Param) == (DataSourceType)(spargs.Param);
+			if ((this.Param is DataSourceType) && (other.Param is DataSourceType)) {
+				return (DataSourceType)(this.Param) == (DataSourceType)(other.Param);
 			}
-			else if ((this.Param is DataSourceOptions) && (spargs.Param is DataSourceOptions)) {
-				return (DataSourceOptions)(this.Param) == (DataSourceOptions)(spargs.Param);
+			else if ((this.Param is DataSourceOptions) && (other.Param is DataSourceOptions)) {
+				return (DataSourceOptions)(this.Param) == (DataSourceOptions)(other.Param);
 			}
 			else {
 				// Param is object, so == compares references; boxed values of other types never
 				// match unless they are the same box.
-				return ((this.Flag == spargs.Flag) && (this.Param == spargs.Param));
+				return ((this.Flag == other.Flag) && (this.Param == other.Param));
 			}
 		}
 
