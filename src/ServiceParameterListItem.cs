@@ -116,17 +116,16 @@ namespace Vector.PopupList.Data
             if (string.IsNullOrEmpty(input))
                 return;
 
-            string input1 = input;
             // Turns the input into a regex in which every index, including a partial one at either
             // end, matches the literal "[0]". For example, "Resp[4].Val[7]" becomes
             // "Resp\[0\].Val\[0\]".
-            input1 = Regex.Replace(input1, @"^\d*\]|\[\d+\]|\[\d*$", @"\[0\]");
+            string inputPattern = Regex.Replace(input, @"^\d*\]|\[\d+\]|\[\d*$", @"\[0\]");
             Match match = null;
             try 
             {
                 // The rest of the user's text stays regex syntax, so an invalid pattern throws
                 // ArgumentException. In that case mText is left unchanged.
-                match = Regex.Match(base.Text, input1, RegexOptions.IgnoreCase);
+                match = Regex.Match(base.Text, inputPattern, RegexOptions.IgnoreCase);
             }
             catch (ArgumentException)
             {
@@ -148,23 +147,23 @@ namespace Vector.PopupList.Data
 
             // Splitting with a capture group keeps each index as its own element. For example,
             // "Resp[4].Val[7]" gives "Resp", "[4]", ".Val", "[7]", "".
-            string[] userInputArrayIndices = Regex.Split(input, @"(\[\d+\])");
-            string[] mTextArrayIndices = Regex.Split(base.Text.Substring(match.Index, match.Length), @"(\[\d+\])");
+            string[] inputParts = Regex.Split(input, @"(\[\d+\])");
+            string[] matchedTextParts = Regex.Split(base.Text.Substring(match.Index, match.Length), @"(\[\d+\])");
             
             // If the input and the matched text split into a different number of parts, nothing is
             // replaced.
-            if (userInputArrayIndices.Length != mTextArrayIndices.Length)
+            if (inputParts.Length != matchedTextParts.Length)
                 return;
 
             string replace = string.Empty;
-            for (int i = 0; (i < userInputArrayIndices.Length) && (i < mTextArrayIndices.Length); i++)
+            for (int i = 0; (i < inputParts.Length) && (i < matchedTextParts.Length); i++)
             {
                 // Only positions that are "[0]" in the text take the user's element. All other
                 // parts keep the item's own text.
-                if (mTextArrayIndices[i] == @"[0]")
-                    replace += userInputArrayIndices[i];
+                if (matchedTextParts[i] == @"[0]")
+                    replace += inputParts[i];
                 else
-                    replace += mTextArrayIndices[i];
+                    replace += matchedTextParts[i];
             }
             // Example: base "Diag::Resp[0].Val[0]" with input "Resp[4].Val[7]" matches at index 6,
             // so mText becomes "Diag::Resp[4].Val[7]".

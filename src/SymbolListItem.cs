@@ -422,13 +422,13 @@ namespace Vector.PopupList.Data
 
                         // Only the first word of NodeName is kept, so "ECU1 Engine" with name
                         // "Status" gives "ECU1: Status".
-                        String[] sl = item.NodeName.Split(' ');
+                        String[] nodeNameWords = item.NodeName.Split(' ');
                         // A string split on a character always yields at least one element, so
                         // this check never returns null here.
-                        if (sl.Length == 0)
+                        if (nodeNameWords.Length == 0)
                             return null;
 
-                        return new DiagnosticsDtcParameterListItem(sl[0] + @": " + item.Name, item);
+                        return new DiagnosticsDtcParameterListItem(nodeNameWords[0] + @": " + item.Name, item);
                     }
                 case SymbolItemType.My_DTCEnvdataItem:
                     {
@@ -437,8 +437,7 @@ namespace Vector.PopupList.Data
 
                         // Message and name are joined with "::", for example "Snapshot" and
                         // "Speed" give "Snapshot::Speed".
-                        String comm = item.MessageName + @"::" + item.Name;
-                        return new DiagnosticsDtcDataListItem(comm, item);
+                        return new DiagnosticsDtcDataListItem(item.MessageName + @"::" + item.Name, item);
                     }
 
 
@@ -484,10 +483,7 @@ namespace Vector.PopupList.Data
                         // A value entity becomes its own entry type and skips the role icons.
                         if (provider.GetService<ISymbolAccess>().Utilities.IsFunctionBusValueEntity(item))
                             return new FunctionBusValueEntityListItem(item.FullName, item);
-                        // The role is cast to VFEPRole before the switch; the port case below
-                        // switches on the returned value directly.
-                        VFEPRole nRole = (VFEPRole)provider.GetService<ISymbolAccess>().Utilities.GetFunctionBusFunctionalEndPointRole(item);
-                        switch (nRole)
+                        switch (provider.GetService<ISymbolAccess>().Utilities.GetFunctionBusFunctionalEndPointRole(item))
                         {
                             case VFEPRole.eSender: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointSender, item); }
                             case VFEPRole.eReceiver: { return new FunctionBusFunctionalEndPointListItem(item.FullName, (int)SymbolListImageIndex.FunctionBusFunctionalEndPointReceiver, item); }
@@ -534,13 +530,13 @@ namespace Vector.PopupList.Data
         /// <summary>
         /// DES. BEGIN
         /// </summary>
-        private static SymbolListItem CreateParameterListItem(SymbolSelectionItem item, string imageIndex)
+        private static SymbolListItem CreateParameterListItem(SymbolSelectionItem item, string imageFamily)
         {
             // The null checks make this safe to call directly, though Create has already rejected
             // a null item.
             if (item == null)
                 return null;
-            if (String.IsNullOrEmpty(imageIndex))
+            if (String.IsNullOrEmpty(imageFamily))
                 return null;
 
             // The suffix picks the icon within the family, for example "ParameterList" with a
@@ -550,12 +546,12 @@ namespace Vector.PopupList.Data
                 // Enum.Parse throws ArgumentException when the joined name is not a
                 // SymbolListImageIndex member, so every family and suffix pair used here must
                 // exist in the enum.
-                case SymbolVariableItemType.My_SymbolVariableItemTypeSignal: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"Signal"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeSignal: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"Signal"), item); }
                 case SymbolVariableItemType.My_SymbolVariableItemTypeEnvvar:
                 case SymbolVariableItemType.My_SymbolVariableItemTypeSysvar:
                 case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarSimple:
                 case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarArray:
-                    { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"EnvVar"), item); }
+                    { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"EnvVar"), item); }
                 // String variables and every value sequence variant share the "SysVar" suffix.
                 case SymbolVariableItemType.My_SymbolVariableItemTypeString:
 				case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarString:
@@ -564,16 +560,16 @@ namespace Vector.PopupList.Data
 				case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarValueSequenceSimple:
 				case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarValueSequenceArray:
 				case SymbolVariableItemType.My_SymbolVariableItemTypeSysvarValueSequenceArrayString:
-                    { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"SysVar"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeNetvar: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"Network"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeNode: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"Node"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeMessage: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"Message"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeCluster: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"PDU"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeFlexrayMessageVariable: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"FlexRayFrame"), item); }
-                case SymbolVariableItemType.My_SymbolVariableItemTypeFlexrayPDUVariable: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex + @"FlexRayPDU"), item); }
+                    { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"SysVar"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeNetvar: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"Network"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeNode: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"Node"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeMessage: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"Message"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeCluster: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"PDU"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeFlexrayMessageVariable: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"FlexRayFrame"), item); }
+                case SymbolVariableItemType.My_SymbolVariableItemTypeFlexrayPDUVariable: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily + @"FlexRayPDU"), item); }
                 // Unmatched symbol types use the bare family name, which must itself be an enum
                 // member.
-                default: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageIndex), item); }
+                default: { return new ParameterListItem(item.FullName, (int)(SymbolListImageIndex)Enum.Parse(typeof(SymbolListImageIndex), imageFamily), item); }
             }
         }
 
@@ -607,7 +603,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         protected SymbolListItem(string text, PopupListTokenCategory tokenCategory, SymbolSelectionItem item)
-            : base(text, -1, false, tokenCategory)
+            : base(text, (int)SymbolListImageIndex.None, false, tokenCategory)
         {
             mSymbolSelectionItem = item;
         }
@@ -616,7 +612,7 @@ namespace Vector.PopupList.Data
         /// DES. BEGIN
         /// </summary>
         protected SymbolListItem(string text, bool isInstantFilter, PopupListTokenCategory tokenCategory, SymbolSelectionItem item)
-            : base(text, -1, isInstantFilter, tokenCategory)
+            : base(text, (int)SymbolListImageIndex.None, isInstantFilter, tokenCategory)
         {
             mSymbolSelectionItem = item;
         }

@@ -76,11 +76,11 @@ namespace Vector.PopupList.Data
             //    XYZ[0][0]                            none
             //    X[0]YZ[0]Y]                          none
 
-            String nextStep = "\\[$|\\[\\d*$|\\[\\d*\\]$";
+            String arrayIndexInputPattern = "\\[$|\\[\\d*$|\\[\\d*\\]$";
 
             // Only input that ends in "[", "[digits" or "[digits]" can show an element. Any other
             // input, including a bare "XYZ", hides it.
-            if (System.Text.RegularExpressions.Regex.IsMatch(input, nextStep))
+            if (System.Text.RegularExpressions.Regex.IsMatch(input, arrayIndexInputPattern))
             {
                 // The first "[" marks where the base name ends.
                 int pos = input.IndexOf("[", StringComparison.OrdinalIgnoreCase);

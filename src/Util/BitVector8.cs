@@ -114,13 +114,13 @@ namespace Vector.PopupList.Data.Util
 
       sb.Append("BitVector8{");
 
-      byte mask = value.mData;
+      byte bits = value.mData;
 
       // Digits are written from the most significant bit down, so 0x05 gives
       // "BitVector8{00000101}".
       for (int i = 0; i < 8; ++i)
       {
-        if ((mask & 0x80) != 0)
+        if ((bits & 0x80) != 0)
         {
           sb.Append("1");
         }
@@ -129,7 +129,7 @@ namespace Vector.PopupList.Data.Util
           sb.Append("0");
         }
         // On a byte the shift drops bit 7, so each pass moves the next bit into 0x80.
-        mask <<= 1;
+        bits <<= 1;
       }
 
       sb.Append("}");

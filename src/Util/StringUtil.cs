@@ -21,13 +21,13 @@ namespace Vector.PopupList.Data.Util
     /// </returns>
     public static bool StringWidthFits(string name, int maxWidth, string additionalInfo, string prefix, Font font)
     {
-      string help = prefix;
-      help += name;
-      help += additionalInfo;
+      string measuredText = prefix;
+      measuredText += name;
+      measuredText += additionalInfo;
 
       // The width is measured with the font as it would be drawn, so the result depends on the
       // font and not on the character count.
-      Size textSize = System.Windows.Forms.TextRenderer.MeasureText(help, font);
+      Size textSize = System.Windows.Forms.TextRenderer.MeasureText(measuredText, font);
 
       return (textSize.Width <= maxWidth);
     }
@@ -37,7 +37,7 @@ namespace Vector.PopupList.Data.Util
     /// </summary>
     public static string ShortenName(string originalName, bool shortenLeft, int charsCut)
     {
-      string support = "...";
+      string ellipsis = "...";
       // If charsCut is larger than the name, nothing of the name remains. For example, "ABCDEF"
       // with a cut of 2 keeps 4 characters.
       int shortenedNameLength = (charsCut <= originalName.Length) ? (originalName.Length - charsCut) : 0;
@@ -47,7 +47,7 @@ namespace Vector.PopupList.Data.Util
       string shortenedName = shortenLeft ? originalName.Substring(originalName.Length - shortenedNameLength) :
         originalName.Substring(0, shortenedNameLength);
 
-      return shortenLeft ? support + shortenedName : shortenedName + support;
+      return shortenLeft ? ellipsis + shortenedName : shortenedName + ellipsis;
     }
 
     /// <summary>
