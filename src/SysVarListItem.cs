@@ -11,7 +11,7 @@ namespace Vector.PopupList.Data
     /// a custom index of 2 uses icon 162.
     /// </summary>
     internal SysVarListItem(string text, SymbolSelectionItem item, int customIconIndex)
-    : base(text, customIconIndex != -1 ? 160 + customIconIndex : 36, false, SymbolListItem.SysVarListItemTokenCategory, item)
+    : base(text, customIconIndex != -1 ? (int)SymbolListImageIndex.CustomSysVarIcon + customIconIndex : (int)SymbolListImageIndex.SysVar, false, SymbolListItem.SysVarListItemTokenCategory, item)
     {
       // The unoffset index is kept so that Clone can pass it back through the constructor without
       // applying the offset twice.

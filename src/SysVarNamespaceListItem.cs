@@ -13,7 +13,7 @@ namespace Vector.PopupList.Data
     /// <param name="text">The <see cref="PopupListItem.Text"/> of the <see cref="PopupListItem"/>.</param>
     /// <param name="item">The <see cref="Item"/> of the <see cref="PopupListItem"/>.</param>
     internal SysVarNamespaceListItem(string text, Vector.CANalyzer.SymbolSelectionItem item)
-    : base(text, 37, false, SymbolListItem.SysVarNamespaceListItemTokenCategory, item)
+    : base(text, (int)SymbolListImageIndex.SysVarNamespace, false, SymbolListItem.SysVarNamespaceListItemTokenCategory, item)
     {
     }
 

@@ -12,7 +12,7 @@ namespace Vector.PopupList.Data
     #region PopupListItem implementation
 
     internal ValueTableEntryListItem(string text, SymbolSelectionItem item)
-      : base(text, 47, item)
+      : base(text, (int)SymbolListImageIndex.ValueTableEntry, item)
     {
         // Text is split at "."; the first token becomes the display text.
         List<string> tokens = PopupListTokenCategoryManager.Tokenize(text, ".");

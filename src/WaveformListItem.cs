@@ -13,7 +13,7 @@ namespace Vector.PopupList.Data
     /// <param name="text">The <see cref="SymbolListItem.Text"/> of the <see cref="PopupListItem"/>.</param>
     /// <param name="item">The <see cref="Item"/> of the <see cref="PopupListItem"/>.</param>
     internal WaveformListItem(string text, Vector.CANalyzer.SymbolSelectionItem item)
-    : base(text, 66, false, SymbolListItem.WaveformListItemTokenCategory, item)
+    : base(text, (int)SymbolListImageIndex.Waveform, false, SymbolListItem.WaveformListItemTokenCategory, item)
     {
     }
 

@@ -13,7 +13,7 @@ namespace Vector.PopupList.Data
     /// <param name="text">The <see cref="PopupListItem.Text"/> of the <see cref="PopupListItem"/>.</param>
     /// <param name="item">The <see cref="Item"/> of the <see cref="PopupListItem"/>.</param>
     internal WaveformNamespaceListItem(string text, Vector.CANalyzer.SymbolSelectionItem item)
-    : base(text, 67, false, SymbolListItem.WaveformNamespaceListItemTokenCategory, item)
+    : base(text, (int)SymbolListImageIndex.WaveformNamespace, false, SymbolListItem.WaveformNamespaceListItemTokenCategory, item)
     {
     }
 
